@@ -1,0 +1,4 @@
+public class BubbleFast : bubbleEffect
+{
+    protected override float Speed => 8f;
+}

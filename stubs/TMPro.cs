@@ -1,0 +1,4 @@
+// Stand-in for TextMesh Pro: the game only names the namespace.
+namespace TMPro
+{
+}
