@@ -37,8 +37,8 @@ public class GameOver : MonoBehaviour
         {
             // The next level unlocks only when the highest unlocked level was just completed, so
             // replaying an earlier level unlocks nothing. For example, finishing level 3 with
-            // UnlockedLevel 3 sets it to 4.
-            if (PlayerPrefs.GetInt("UnlockedLevel") == PlayerPrefs.GetInt("Level"))
+            // UnlockedLevel 3 sets it to 4. Level 10 is the last, so finishing it unlocks nothing.
+            if (PlayerPrefs.GetInt("UnlockedLevel") == PlayerPrefs.GetInt("Level") && PlayerPrefs.GetInt("Level") < 10)
             {
                 PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
             }

@@ -62,7 +62,7 @@ public class OnRewardedComplete : MonoBehaviour
     {
         if (name == "Unlock All")
         {
-            PlayerPrefs.SetInt("UnlockedLevels", 10);
+            PlayerPrefs.SetInt("UnlockedLevel", 10);
             PlayerPrefs.SetInt("Purchasing", 1);
             GoogleMobileAdsDemoScript.instance.DestroyBanner();
             PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") + 20000);
