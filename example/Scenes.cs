@@ -175,6 +175,7 @@ public static class Scenes
         cash.WatchVideo = Dialog("WatchVideo");
         cash.ShopPanel = Hidden(Ui("ShopPanel"));
         cash.Nointernet = Label("Nointernet");
+        cash.Nointernet.text = "No internet connection";
         cash.Nointernet.gameObject.SetActive(false);
     }
 
