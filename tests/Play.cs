@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,15 +22,25 @@ public abstract class Play
         Console.SetOut(output);
         try
         {
-            foreach (string command in commands)
-            {
-                Player.Run(command);
-            }
+            Array.ForEach(commands, Player.Run);
         }
         finally
         {
             Console.SetOut(console);
         }
         return output.ToString().Split(Environment.NewLine);
+    }
+
+    // From the splash through the menus, with the first truck, into the level by day.
+    protected static string[] Drive(int level)
+    {
+        return Run("wait 4.1", "click MainMenu.AcceptFunc", "click MainMenu.Play", "click CarChange.SelectBtn",
+            "click LevelSelection.LevelNo " + level, "click LevelSelection.Playbtn", "click ModeSelection.Select");
+    }
+
+    protected static string[] Finish(int level)
+    {
+        Drive(level);
+        return Run("hit EndPoint", "wait 4.5", "show");
     }
 }
