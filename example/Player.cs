@@ -63,7 +63,12 @@ public static class Player
                 input = () => Click(rest);
                 break;
             case "key":
-                Engine.PressKey(Enum.Parse<KeyCode>(rest));
+                if (!Enum.TryParse(rest, out KeyCode key))
+                {
+                    Console.WriteLine("no key " + rest);
+                    return;
+                }
+                Engine.PressKey(key);
                 break;
             case "hit":
                 input = () => Hit(rest);
