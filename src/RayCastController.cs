@@ -9,6 +9,7 @@ public class RayCastController : MonoBehaviour
     /// Static, so it is shared by all instances; it is reset in Start and set on water contact.
     /// </summary>
     public static bool isCollide;
+    bool isFailed;
     // Start is called before the first frame update
     void Start()
     {
@@ -22,8 +23,8 @@ public class RayCastController : MonoBehaviour
         Vector3 fwd2 = transform.TransformDirection(Vector3.forward);
 
          // The ray runs 2 units along local down. With no ground within that distance, time slows
-         // to 0.2 and the fail panel shows. The tween and the delay ignore time scale, so they run
-         // at normal speed.
+         // to 0.2 and the fail panel shows, once a run. The tween and the delay ignore time scale,
+         // so they run at normal speed.
          if(Physics.Raycast(transform.position, -fwd, out hit, 2f))
         {
         
@@ -31,7 +32,8 @@ public class RayCastController : MonoBehaviour
        
         }
 
-        else{
+        else if (!isFailed){
+             isFailed = true;
              Time.timeScale = 0.2f;
 
              UIManager.instance.controls.GetComponent<CanvasGroup>().alpha = 0;

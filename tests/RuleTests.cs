@@ -84,7 +84,8 @@ public class RuleTests : Play
         Drive(1);
         Run("move 100 10 0", "wait 0.5");
         Assert.Equal(0.2f, Time.timeScale);
-        Assert.Contains("scene: GameOver", Run("wait 2.5"));
+        Assert.Contains("gameFailed", Run("wait 0.6", "show"));
+        Assert.Contains("scene: GameOver", Run("wait 1.9"));
         Assert.Equal("Crash", PlayerPrefs.GetString("GameOver"));
 
         Player.Launch();
