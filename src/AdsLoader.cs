@@ -50,6 +50,18 @@ public class AdsLoader : MonoBehaviour
 
         IronSource.Agent.init(AdIds._instance.ironSourceID);
         IronSource.Agent.loadInterstitial();
+        IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
+    }
+
+    void OnDestroy()
+    {
+        IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
+    }
+
+    // The rewarded video was watched to the end.
+    void RewardedVideoAdRewardedEvent(IronSourcePlacement placement)
+    {
+        PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") + 100);
     }
 
     public void ShowUnity_VideoAd()
@@ -119,7 +131,6 @@ public class AdsLoader : MonoBehaviour
         {
             if (IronSource.Agent.isRewardedVideoAvailable())
             {
-                PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") + 100);
                 IronSource.Agent.showRewardedVideo();
                 IronSource.Agent.loadInterstitial();
             }

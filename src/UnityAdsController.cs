@@ -35,7 +35,7 @@ public class UnityAdsController : MonoBehaviour
         // Check if UnityAds ready before calling Show method:
         if (Advertisement.IsReady("video"))
         {
-            var options = new ShowOptions { resultCallback = HandleShowResult };
+            var options = new ShowOptions();
             Advertisement.Show("video", options);
         }
         else

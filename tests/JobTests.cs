@@ -170,9 +170,14 @@ public class JobTests : Play
     public void RewardedVideosGiveTheirRewardsAndBannersShow()
     {
         PlayerPrefs.SetInt("LockedVehicle2", 1);
-        Run("wait 4.1", "click AdsLoader.FreeCash");
+        Run("wait 4.1", "click AdsLoader.ShowUnity_VideoAd");
+        Assert.Equal(1, PlayerPrefs.GetInt("LockedVehicle2"));
+        Run("click AdsLoader.FreeCash");
         Assert.Equal(1, PlayerPrefs.GetInt("Vehicle2"));
         Assert.Equal(0, PlayerPrefs.GetInt("LockedVehicle2"));
+        Assert.Equal(100, PlayerPrefs.GetInt("TotalEarning"));
+        IronSource.Agent.closedEarly = true;
+        Run("click AdsLoader.IronRewardedAds");
         Assert.Equal(100, PlayerPrefs.GetInt("TotalEarning"));
         Assert.Contains("ironSource: rewarded video", Run("click AdsLoader.IronRewardedAds"));
         Assert.Equal(200, PlayerPrefs.GetInt("TotalEarning"));
