@@ -19,13 +19,12 @@ public class RayCastController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 fwd = transform.TransformDirection(Vector3.up);
-        Vector3 fwd2 = transform.TransformDirection(Vector3.forward);
+        Vector3 up = transform.TransformDirection(Vector3.up);
 
          // The ray runs 2 units along local down. With no ground within that distance, time slows
          // to 0.2 and the fail panel shows, once a run. The tween and the delay ignore time scale,
          // so they run at normal speed.
-         if(Physics.Raycast(transform.position, -fwd, out hit, 2f))
+         if(Physics.Raycast(transform.position, -up, out hit, 2f))
         {
         
             Debug.DrawLine(transform.position, hit.point, Color.red);
