@@ -55,7 +55,7 @@ public class CarChange : MonoBehaviour
 
         totalEarningTxt.text = "$ " + PlayerPrefs.GetInt("TotalEarning");
 
-        PriceTxt.text = "$" + Price[activeObjectIdx]; ;
+        PriceTxt.text = "$" + Price[activeObjectIdx];
 
         AudioListener.volume = 1;
         // Time.deltaTime is scaled, so a timeScale of 0 left by an earlier scene would freeze the

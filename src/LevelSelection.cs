@@ -134,7 +134,7 @@ public class LevelSelection : MonoBehaviour
             //This will set all the Buttons to Small Scale
             for (int i = 0; i < PlayerPrefs.GetInt("UnlockedLevel"); i++)
             {
-                LevelBtns[i].transform.localScale = LevelBtns[i].transform.localScale = new Vector3(1, 1, 1);
+                LevelBtns[i].transform.localScale = new Vector3(1, 1, 1);
                 this.transform.localScale = new Vector3(1, 1, 1);
                 // Pulsing is cleared on every unlocked button so that only the selected one
                 // pulses.
