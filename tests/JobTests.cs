@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, in its order.
+// One test for each thing a player does, in the order of play.
 public class JobTests : Play
 {
     [Fact]

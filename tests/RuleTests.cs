@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on, related cases together.
+// The rules that play rests on, related cases together.
 public class RuleTests : Play
 {
     static bool IsAd(string line) => line.StartsWith("Unity Ads") || line.StartsWith("AdMob") || line.StartsWith("ironSource");
